@@ -1,0 +1,146 @@
+using System;
+using NUnit.Framework;
+using NUnit.Framework.SyntaxHelpers;
+using Driven.ProcessScheduler;
+
+namespace Driven.ProcessScheduler.Test
+{
+    public class TestScheduledComponent1 : IScheduledComponent
+    {
+        #region IScheduledComponent Members
+
+        public string[] Execute()
+        {
+            // The pause makes the run take measurable time, which keeps LastRan strictly after the
+            // captured start time.
+            System.Threading.Thread.Sleep(100);
+            // The text comes from ToString, so the tests depend on the override returning the
+            // class name.
+            return new string[] { this.ToString() + " executed successfully" };
+        }
+
+        #endregion
+
+        public override string ToString()
+        {
+            return "TestScheduledComponent1";
+        }
+    }
+
+    public class TestScheduledComponent2 : IScheduledComponent
+    {
+        #region IScheduledComponent Members
+
+        public string[] Execute()
+        {
+            System.Threading.Thread.Sleep(100);
+            return new string[] { this.ToString() + " executed successfully" };
+        }
+
+        #endregion
+
+        public override string ToString()
+        {
+            return "TestScheduledComponent2";
+        }
+    }
+
+    public class TestBase
+    {
+        Castle.Windsor.IWindsorContainer _container;
+        protected Castle.Windsor.IWindsorContainer Windsor { get { return _container; } set { _container = value; } }
+
+        public TestBase()
+        {
+            Windsor = new Castle.Windsor.WindsorContainer(
+                new Castle.Windsor.Configuration.Interpreters.XmlInterpreter(
+                    new Castle.Core.Resource.ConfigResource("castle"))
+            );
+        }
+    }
+
+    [TestFixture]
+    public class ScheduleManagerTest : TestBase
+    {
+        ScheduleManager _scheduleManager;
+
+        [SetUp]
+        public void CreateScheduleManager()
+        {
+            _scheduleManager = (ScheduleManager)Windsor[typeof(ScheduleManager)];
+            Assert.That(_scheduleManager, Is.Not.Null);
+            // The "castle" configuration section must register exactly two schedules; Schedules[0]
+            // is used later as the one checked for LastRan.
+            Assert.That(_scheduleManager.Schedules.Count, Is.EqualTo(2));
+        }
+
+        [Test]
+        public void RunScheduleManager()
+        {
+            DateTime now = DateTime.Now;
+
+            var result = _scheduleManager.Execute();
+            Assert.IsTrue(result.Contains("TestScheduledComponent1 executed successfully"));
+            Assert.That(result.Contains("TestScheduledComponent2 executed successfully"));
+            // Captured before Execute, so a later LastRan shows the first schedule ran during this
+            // call.
+            Assert.That(_scheduleManager.Schedules[0].LastRan > now);
+        }
+    }
+
+    [TestFixture]
+    public class ScheduleTest
+    {
+
+        [Test]
+        public void CreateNewSchedule()
+        {
+            TestScheduledComponent1 testSchedule = new TestScheduledComponent1();
+            TimeSpan timeSchedule = TimeSpan.Parse("11:30");
+            int repetitionSchedule = 90;
+
+            Schedule schedule = new Schedule(testSchedule, timeSchedule, repetitionSchedule);
+            Assert.That(schedule.Component, Is.EqualTo(testSchedule));
+            Assert.That(schedule.TimeSchedule, Is.EqualTo(timeSchedule));
+            Assert.That(schedule.RepetitionSchedule, Is.EqualTo(repetitionSchedule));
+
+            // A new schedule with an 11:30 slot reports due before its first run and not due right
+            // after it.
+            Assert.That(schedule.IsDue, Is.True);
+            schedule.Execute();
+            Assert.That(schedule.IsDue, Is.False);
+        }
+
+        [Test]
+        public void CreateTimeScheduledComponent()
+        {
+            TimeSpan timeSchedule = TimeSpan.Parse("11:00");
+
+            Schedule schedule = new Schedule(new TestScheduledComponent1(), timeSchedule, 0);
+            Assert.That(schedule.NextRunDateTime, Is.LessThan(DateTime.Now));
+            schedule.Execute();
+
+            // The expected time is today's date plus the configured time of day, moved forward one
+            // day, because the run has just happened; a test run before 11:00 would see today's
+            // slot still ahead and fail the earlier LessThan check.
+            DateTime nextDateTime = DateTime.Today.Add(timeSchedule).AddDays(1); // Should be tommorrow
+            Assert.That(schedule.NextRunDateTime, Is.EqualTo(nextDateTime));
+        }
+
+        [Test]
+        public void CreateRepetitionScheduledComponent()
+        {
+            int repetitionSchedule = 90;
+            // A midnight time of day makes the start time already past, so repetition alone sets
+            // the next run.
+            Schedule schedule = new Schedule(new TestScheduledComponent1(), TimeSpan.Parse("00:00"), repetitionSchedule);
+            Assert.That(schedule.NextRunDateTime, Is.LessThan(DateTime.Now));
+            schedule.Execute();
+
+            // The expected time is read after Execute, so equality holds only if both timestamps
+            // fall on the same tick; for example, 90 minutes after 14:00:00 gives 15:30:00.
+            DateTime nextDateTime = DateTime.Now.AddMinutes(repetitionSchedule);
+            Assert.That(schedule.NextRunDateTime, Is.EqualTo(nextDateTime));
+        }
+    }
+}
