@@ -1,7 +1,7 @@
 using System;
 using NUnit.Framework;
-using NUnit.Framework.SyntaxHelpers;
 using Driven.ProcessScheduler;
+using Driven.ProcessScheduler.Interfaces;
 
 namespace Driven.ProcessScheduler.Test
 {
@@ -67,7 +67,7 @@ namespace Driven.ProcessScheduler.Test
         [SetUp]
         public void CreateScheduleManager()
         {
-            _scheduleManager = (ScheduleManager)Windsor[typeof(ScheduleManager)];
+            _scheduleManager = (ScheduleManager)Windsor.Resolve(typeof(ScheduleManager));
             Assert.That(_scheduleManager, Is.Not.Null);
             // The "castle" configuration section must register exactly two schedules; Schedules[0]
             // is used later as the one checked for LastRan.
@@ -80,8 +80,8 @@ namespace Driven.ProcessScheduler.Test
             DateTime now = DateTime.Now;
 
             var result = _scheduleManager.Execute();
-            Assert.IsTrue(result.Contains("TestScheduledComponent1 executed successfully"));
-            Assert.That(result.Contains("TestScheduledComponent2 executed successfully"));
+            Assert.IsTrue(result.Contains("TestScheduledComponent1 - TestScheduledComponent1 executed successfully"));
+            Assert.That(result.Contains("TestScheduledComponent2 - TestScheduledComponent2 executed successfully"));
             // Captured before Execute, so a later LastRan shows the first schedule ran during this
             // call.
             Assert.That(_scheduleManager.Schedules[0].LastRan > now);
@@ -99,10 +99,13 @@ namespace Driven.ProcessScheduler.Test
             TimeSpan timeSchedule = TimeSpan.Parse("11:30");
             int repetitionSchedule = 90;
 
-            Schedule schedule = new Schedule(testSchedule, timeSchedule, repetitionSchedule);
+            // A time and a repetition together are refused.
+            Assert.Throws<InvalidOperationException>(() => new Schedule("Test", testSchedule, timeSchedule, repetitionSchedule));
+
+            Schedule schedule = new Schedule("Test", testSchedule, timeSchedule, 0);
             Assert.That(schedule.Component, Is.EqualTo(testSchedule));
             Assert.That(schedule.TimeSchedule, Is.EqualTo(timeSchedule));
-            Assert.That(schedule.RepetitionSchedule, Is.EqualTo(repetitionSchedule));
+            Assert.That(schedule.RepetitionSchedule, Is.EqualTo(0));
 
             // A new schedule with an 11:30 slot reports due before its first run and not due right
             // after it.
@@ -116,7 +119,7 @@ namespace Driven.ProcessScheduler.Test
         {
             TimeSpan timeSchedule = TimeSpan.Parse("11:00");
 
-            Schedule schedule = new Schedule(new TestScheduledComponent1(), timeSchedule, 0);
+            Schedule schedule = new Schedule("Test", new TestScheduledComponent1(), timeSchedule, 0);
             Assert.That(schedule.NextRunDateTime, Is.LessThan(DateTime.Now));
             schedule.Execute();
 
@@ -133,13 +136,13 @@ namespace Driven.ProcessScheduler.Test
             int repetitionSchedule = 90;
             // A midnight time of day makes the start time already past, so repetition alone sets
             // the next run.
-            Schedule schedule = new Schedule(new TestScheduledComponent1(), TimeSpan.Parse("00:00"), repetitionSchedule);
+            Schedule schedule = new Schedule("Test", new TestScheduledComponent1(), TimeSpan.Parse("00:00"), repetitionSchedule);
             Assert.That(schedule.NextRunDateTime, Is.LessThan(DateTime.Now));
             schedule.Execute();
 
-            // The expected time is read after Execute, so equality holds only if both timestamps
-            // fall on the same tick; for example, 90 minutes after 14:00:00 gives 15:30:00.
-            DateTime nextDateTime = DateTime.Now.AddMinutes(repetitionSchedule);
+            // The expected time is the last run plus the repetition; for example, 90 minutes after
+            // 14:00:00 gives 15:30:00.
+            DateTime nextDateTime = schedule.LastRan.AddMinutes(repetitionSchedule);
             Assert.That(schedule.NextRunDateTime, Is.EqualTo(nextDateTime));
         }
     }
