@@ -90,9 +90,9 @@ namespace Driven.ProcessScheduler {
                 DateTime resultDateTime = DateTime.MaxValue;
 
                 if (TimeSchedule.Ticks != 0) {
-                    // A run on today's day of the month pushes the next run to tomorrow; otherwise
-                    // it falls today. With 02:00, a run today at 02:00:05 gives tomorrow 02:00.
-                    resultDateTime = LastRan.Day == DateTime.Now.Day ? DateTime.Today.Add(TimeSchedule).AddDays(1) : DateTime.Today.Add(TimeSchedule);
+                    // A run today pushes the next run to tomorrow; otherwise it falls today. With
+                    // 02:00, a run today at 02:00:05 gives tomorrow 02:00.
+                    resultDateTime = LastRan.Date == DateTime.Today ? DateTime.Today.Add(TimeSchedule).AddDays(1) : DateTime.Today.Add(TimeSchedule);
                 } 
                 // This is checked after TimeSchedule, so a repetition value wins if both are
                 // non-zero. With repetition 15 and a last run at 10:00, the next run is 10:15.

@@ -28,17 +28,15 @@ namespace Driven.ProcessScheduler {
             // A schedule that is not due returns an empty array, so it adds nothing here.
             List<string> results = new List<string>();
 
-            // Entries are cast to the concrete Schedule class, so any other ISchedule
-            // implementation in the list throws InvalidCastException. Schedules run in list order
-            // and output keeps that order.
-            foreach (Schedule schedule in Schedules) {
+            // Any ISchedule implementation may be in the list. Schedules run in list order and
+            // output keeps that order.
+            foreach (ISchedule schedule in Schedules) {
                 string[] scheduleExecuteResults = schedule.Execute();
                 for (int i = 0; i < scheduleExecuteResults.Length; i++) {
                     // Each output line is prefixed with the component's text, e.g. "Backup -
-                    // done". This edits the array the schedule returned before copying it.
-                    scheduleExecuteResults[i] = schedule.Component.ToString() + " - " + scheduleExecuteResults[i];
+                    // done". The tagged copies are added; the returned array is left as it was.
+                    results.Add(schedule.Component.ToString() + " - " + scheduleExecuteResults[i]);
                 }
-                results.AddRange(scheduleExecuteResults);
             }
 
             return results;

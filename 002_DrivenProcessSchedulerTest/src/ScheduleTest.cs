@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using NUnit.Framework;
 using Driven.ProcessScheduler;
 using Driven.ProcessScheduler.Interfaces;
@@ -45,6 +46,44 @@ namespace Driven.ProcessScheduler.Test
         }
     }
 
+    /// <summary>
+    /// An ISchedule that is not a Schedule: it runs its component on every call.
+    /// </summary>
+    public class TestOtherSchedule : ISchedule
+    {
+        public string Name { get; set; }
+        public IScheduledComponent Component { get; set; }
+        public TimeSpan TimeSchedule { get; set; }
+        public int RepetitionSchedule { get; set; }
+        public DateTime LastRan { get; private set; }
+        public bool IsDue { get { return true; } }
+        public DateTime NextRunDateTime { get { return DateTime.Now; } }
+
+        public string[] Execute()
+        {
+            LastRan = DateTime.Now;
+            return Component.Execute();
+        }
+    }
+
+    /// <summary>
+    /// Returns the same array on every run.
+    /// </summary>
+    public class TestFixedArrayComponent : IScheduledComponent
+    {
+        static readonly string[] Lines = new string[] { "done" };
+
+        public string[] Execute()
+        {
+            return Lines;
+        }
+
+        public override string ToString()
+        {
+            return "Fixed";
+        }
+    }
+
     public class TestBase
     {
         Castle.Windsor.IWindsorContainer _container;
@@ -85,6 +124,22 @@ namespace Driven.ProcessScheduler.Test
             // Captured before Execute, so a later LastRan shows the first schedule ran during this
             // call.
             Assert.That(_scheduleManager.Schedules[0].LastRan > now);
+        }
+
+        [Test]
+        public void RunAnyISchedule()
+        {
+            ScheduleManager scheduleManager = new ScheduleManager(new List<ISchedule> { new TestOtherSchedule { Component = new TestScheduledComponent2() } });
+            Assert.That(scheduleManager.Execute(), Is.EqualTo(new[] { "TestScheduledComponent2 - TestScheduledComponent2 executed successfully" }));
+        }
+
+        [Test]
+        public void LeaveTheComponentsArrayAsItWas()
+        {
+            TestFixedArrayComponent component = new TestFixedArrayComponent();
+            ScheduleManager scheduleManager = new ScheduleManager(new List<ISchedule> { new Schedule("Fixed", component, TimeSpan.Zero, 1) });
+            Assert.That(scheduleManager.Execute(), Is.EqualTo(new[] { "Fixed - done" }));
+            Assert.That(component.Execute(), Is.EqualTo(new[] { "done" }));
         }
     }
 
