@@ -150,15 +150,15 @@ namespace Driven.ProcessScheduler.Test
         [Test]
         public void CreateNewSchedule()
         {
-            TestScheduledComponent1 testSchedule = new TestScheduledComponent1();
+            TestScheduledComponent1 testComponent = new TestScheduledComponent1();
             TimeSpan timeSchedule = TimeSpan.Parse("11:30");
             int repetitionSchedule = 90;
 
             // A time and a repetition together are refused.
-            Assert.Throws<InvalidOperationException>(() => new Schedule("Test", testSchedule, timeSchedule, repetitionSchedule));
+            Assert.Throws<InvalidOperationException>(() => new Schedule("Test", testComponent, timeSchedule, repetitionSchedule));
 
-            Schedule schedule = new Schedule("Test", testSchedule, timeSchedule, 0);
-            Assert.That(schedule.Component, Is.EqualTo(testSchedule));
+            Schedule schedule = new Schedule("Test", testComponent, timeSchedule, 0);
+            Assert.That(schedule.Component, Is.EqualTo(testComponent));
             Assert.That(schedule.TimeSchedule, Is.EqualTo(timeSchedule));
             Assert.That(schedule.RepetitionSchedule, Is.EqualTo(0));
 
