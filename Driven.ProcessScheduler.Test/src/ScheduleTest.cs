@@ -179,9 +179,8 @@ namespace Driven.ProcessScheduler.Test
             schedule.Execute();
 
             // The expected time is today's date plus the configured time of day, moved forward one
-            // day, because the run has just happened; a test run before 11:00 would see today's
-            // slot still ahead and fail the earlier LessThan check.
-            DateTime nextDateTime = DateTime.Today.Add(timeSchedule).AddDays(1); // Should be tommorrow
+            // day, because the run has just happened.
+            DateTime nextDateTime = DateTime.Today.Add(timeSchedule).AddDays(1); // Should be tomorrow
             Assert.That(schedule.NextRunDateTime, Is.EqualTo(nextDateTime));
         }
 
